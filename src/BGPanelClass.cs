@@ -2,11 +2,15 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Holds the buy button that ShopManager wires for background entries.
+/// Holds the buy button that ShopManager wires for background entries, and the background's shop
+/// data: price, name key and rarity label.
 /// </summary>
-public class BGPanelClass : MonoBehaviour
+public class BGPanelClass : MonoBehaviour, GoodsClass
 {
     public Button funcButton;
+    public int price;
+    public string goodsName;
+    public string level;
     // Start is called before the first frame update
     void Start()
     {
@@ -17,5 +21,17 @@ public class BGPanelClass : MonoBehaviour
     void Update()
     {
         
+    }
+
+    public int GetPrice() {
+        return price;
+    }
+
+    public string GetName() {
+        return goodsName;
+    }
+
+    public string GetLevel() {
+        return level;
     }
 }

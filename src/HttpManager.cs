@@ -4,6 +4,9 @@ using UnityEngine;
 
 public class HttpManager : MonoBehaviour
 {
+    // The score server's base address; the scene sets it.
+    public string baseUrl = "http://203.0.113.10:18080";
+
     // Start is called before the first frame update
     void Start()
     {
@@ -25,7 +28,7 @@ public class HttpManager : MonoBehaviour
 
         _wForm.AddField("totalPoint", point.ToString());
         _wForm.AddField("totalPoint1", "222");
-        StartCoroutine(SendPost("http://203.0.113.10:18080/totalPoint", _wForm)); 
+        StartCoroutine(SendPost(baseUrl + "/totalPoint", _wForm)); 
     }
     /// <summary>
     /// Yields until the request finishes; a non-null error is logged in place of the response text.
@@ -45,7 +48,7 @@ public class HttpManager : MonoBehaviour
     }
     public void TestGet()
     {
-        StartCoroutine(SendGet("http://203.0.113.10:18080/totalPoint/?totalPoint=2"));   
+        StartCoroutine(SendGet(baseUrl + "/totalPoint/?totalPoint=2"));   
     }
     IEnumerator SendGet(string _url)
     {

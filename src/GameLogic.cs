@@ -309,6 +309,7 @@ public class GameLogic : MonoBehaviour
                 else if (soapUsed.SoapIsRight()){
                     GiftRightUpdate();
                     peopleCatch.GetComponent<PersonControl>().GiftHappen();
+                    giftManager.GetGift(giftManager.GiftAppear(peopleCatch.transform));
                 }
             }else if(peopleCatch.GetComponent<PersonControl>().IsRight(soapID)){ //right soap
                 if(soapUsed.SoapIsFast())

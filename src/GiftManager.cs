@@ -47,7 +47,9 @@ public class GiftManager : MonoBehaviour
 
     
     public bool GiftSoap(int point){
-        return false;
+        // A gift soap comes with a chance of giftProb percent a throw, and is then the pending gift.
+        isGift = Random.Range(0f, 100f) < giftProb;
+        return isGift;
     }
 
     public int GiftAppear(Transform peopleCatch){

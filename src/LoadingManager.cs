@@ -23,7 +23,7 @@ public class LoadingManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Picks the loading art for the current character; unlisted names give null.
+    /// Picks the loading art for the current character; unlisted ones use person1's.
     /// </summary>
     public GameObject GetLoading()
     {
@@ -40,7 +40,7 @@ public class LoadingManager : MonoBehaviour
             case "person13":
                 return person13;
             default:
-                return null;
+                return person1;
         }
     }
 }

@@ -53,9 +53,8 @@ public class ShopManager : MonoBehaviour
         confirmPanel.SetActive(false);
         noticePanel.SetActive(true);
         noticePanel.transform.GetChild(0).Find("Text").GetComponent<Text>().text="购买成功！";
-        // The price is passed to TotalGoldAdd as it stands, so the sign of stored prices decides
-        // whether gold goes up or down.
-        gamelogic.userInfo.TotalGoldAdd(thisItem.GetComponent<GoodsClass>().GetPrice());
+        // Buying takes the price off the gold.
+        gamelogic.userInfo.TotalGoldAdd(-thisItem.GetComponent<GoodsClass>().GetPrice());
         // The name prefix decides which list the item leaves; only characters count toward the
         // collection achievement.
         if (thisItem.name.StartsWith("person"))

@@ -115,8 +115,8 @@ public class JobTests
     [Fact]
     public void AGiftSoapCaughtBySwipingUpGivesTheCharactersGiftAndAnEffect()
     {
-        UnityEngine.Random.InitState(7);
         Play.NewPrefs("tutorial1=i:1");
+        UnityEngine.Random.InitState(7);
         Play.Launch();
         Play.StartRun();
         string soap = "";
@@ -274,12 +274,13 @@ public class JobTests
         StringWriter log = new StringWriter();
         TextWriter console = Console.Out;
         Console.SetOut(log);
+        string[] replies = { "received totalPoint=2", "received totalPoint=7, totalPoint1=222" };
         try
         {
             Play.NewPrefs();
             Play.Launch(0.1f, "http://127.0.0.1:" + port);
             Play.Cmd("call HttpManager TestPost 7");
-            for (int i = 0; i < 100 && log.ToString().Split("received").Length < 3; i++)
+            for (int i = 0; i < 100 && !Array.TrueForAll(replies, Logged(log)); i++)
             {
                 Thread.Sleep(50);
                 Host.Wait(0.1f);
@@ -289,8 +290,12 @@ public class JobTests
         {
             Console.SetOut(console);
         }
-        Assert.Contains("received totalPoint=2\n", log.ToString().Replace("\r", ""));
-        Assert.Contains("received totalPoint=7, totalPoint1=222", log.ToString());
+        Assert.All(replies, reply => Assert.True(Logged(log)(reply), reply));
+    }
+
+    static Predicate<string> Logged(StringWriter log)
+    {
+        return line => Array.IndexOf(log.ToString().Replace("\r", "").Split('\n'), line) >= 0;
     }
 
     [Fact]

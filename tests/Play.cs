@@ -16,10 +16,11 @@ static class Play
     static string prefs;
 
     /// <summary>
-    /// A new PlayerPrefs file holding these "key=i:value" or "key=s:value" entries.
+    /// The same random draws, and a new PlayerPrefs file holding these "key=i:value" or "key=s:value" entries.
     /// </summary>
     public static void NewPrefs(params string[] entries)
     {
+        UnityEngine.Random.InitState(1);
         prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
         File.WriteAllLines(prefs, Array.ConvertAll(entries, e => e.Replace('=', '\t')));
     }

@@ -209,12 +209,17 @@ public static class GameScene
     {
         Object(typeof(Camera), "Main Camera", null).transform.position = new Vector3(0f, 0f, -10f);
         Basics basics = Object(typeof(Basics), "Basics", null).GetComponent<Basics>();
-        basics.cubeA = Object(typeof(SpriteRenderer), "cubeA", null).transform;
-        basics.cubeA.position = new Vector3(-3f, 0f, 0f);
-        basics.cubeB = Object(typeof(SpriteRenderer), "cubeB", null).transform;
-        Sequences sequences = Object(typeof(Sequences), "Sequences", null).GetComponent<Sequences>();
-        sequences.target = Object(typeof(SpriteRenderer), "cubeC", null).transform;
-        sequences.target.position = new Vector3(3f, 0f, 0f);
+        basics.cubeA = Cube("cubeA", -3f);
+        basics.cubeB = Cube("cubeB", 0f);
+        Object(typeof(Sequences), "Sequences", null).GetComponent<Sequences>().target = Cube("cubeC", 3f);
+    }
+
+    static Transform Cube(string name, float x)
+    {
+        GameObject cube = Object(typeof(SpriteRenderer), name, null);
+        cube.GetComponent<SpriteRenderer>().sprite = Blank("cube");
+        cube.transform.position = new Vector3(x, 0f, 0f);
+        return cube.transform;
     }
 
     /// <summary>

@@ -72,12 +72,12 @@ public class AchiManager : MonoBehaviour
         }
     }
     /// <summary>
-    /// Adds one per call; success is flagged only on an exact match with fixedNum, and a name with
-    /// no panel makes GetAchi return null.
+    /// Adds one per call; success is flagged only on an exact match with fixedNum. A claimed
+    /// achievement has no panel, so GetAchi returns null and it is left alone.
     /// </summary>
     public void UpdateAchi(string thisName)
     {
-        if (!GetAchi(thisName).isSuccess)
+        if (GetAchi(thisName) != null && !GetAchi(thisName).isSuccess)
         {
             PlayerPrefs.SetInt(thisName, PlayerPrefs.GetInt(thisName) + 1);
             if (PlayerPrefs.GetInt(thisName) == GetAchi(thisName).fixedNum)
@@ -93,7 +93,7 @@ public class AchiManager : MonoBehaviour
     /// </summary>
     public void UpdateAchi(string thisName, int value)
     {
-        if (!GetAchi(thisName).isSuccess && value > PlayerPrefs.GetInt(thisName))
+        if (GetAchi(thisName) != null && !GetAchi(thisName).isSuccess && value > PlayerPrefs.GetInt(thisName))
         {
             PlayerPrefs.SetInt(thisName, value);
             if (value > GetAchi(thisName).fixedNum)

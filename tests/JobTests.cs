@@ -195,6 +195,10 @@ public class JobTests
         Play.Cmd("click Canvas/menu/achievements/notice/box/ok");
         Assert.Equal("100", Play.Label("Canvas/upUI/gold"));
         Assert.False(Shown(panel));
+        Play.StartRun();
+        Play.Catch();
+        Play.Miss();
+        Assert.Equal(1, PlayerPrefs.GetInt("oncepasscount"));
         Play.Launch();
         Play.Cmd("click Canvas/menu/achievementsTab");
         Assert.False(Shown(panel));

@@ -91,7 +91,7 @@ public static class Host
                     return Show(words.Length > 1 ? words[1] : null);
             }
         }
-        catch (Exception e) when (e is FormatException || e is TargetInvocationException)
+        catch (Exception e)
         {
             return (e.InnerException ?? e).Message;
         }

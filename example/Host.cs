@@ -177,6 +177,7 @@ public static class Host
             Button button = go.GetComponent<Button>();
             Animator animator = go.GetComponent<Animator>();
             Animation animation = go.GetComponent<Animation>();
+            AudioSource audio = go.GetComponent<AudioSource>();
             if (label != null)
             {
                 text.Append(" text=\"").Append(label.text).Append('"');
@@ -200,6 +201,10 @@ public static class Host
             if (animation != null && animation.playing != null)
             {
                 text.Append(" animation=").Append(animation.playing);
+            }
+            if (audio != null)
+            {
+                text.Append(audio.isPlaying ? " audio=playing" : " audio=stopped").Append(" volume=").Append(audio.volume.ToString("F2", CultureInfo.InvariantCulture)).Append(" pitch=").Append(audio.pitch.ToString("F2", CultureInfo.InvariantCulture));
             }
             text.AppendLine();
         }

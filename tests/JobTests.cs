@@ -96,7 +96,7 @@ public class JobTests
         Play.Catch();
         Play.Catch();
         Play.Miss();
-        Assert.Equal("late", GameLogic.Instance.GetPeopleCatch.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsTag("fail") ? "late" : "");
+        Assert.Contains(Play.Catcher.transform.position + " sprite=person1 anim=late@", Host.Show("background/person1(Clone)"));
         Assert.Equal("得分：2", Play.Label("Canvas/endPanel/point"));
         Assert.Equal("金币：18", Play.Label("Canvas/endPanel/gold"));
         Assert.Equal(1, PlayerPrefs.GetInt("playgametimes"));

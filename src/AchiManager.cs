@@ -88,15 +88,15 @@ public class AchiManager : MonoBehaviour
         }
     }
     /// <summary>
-    /// Keeps the highest value seen; success needs a value strictly above fixedNum, unlike the
-    /// exact match in the other overload.
+    /// Keeps the highest value seen; success needs a value of at least fixedNum, as CheckSuccess
+    /// does for the claim button.
     /// </summary>
     public void UpdateAchi(string thisName, int value)
     {
         if (GetAchi(thisName) != null && !GetAchi(thisName).isSuccess && value > PlayerPrefs.GetInt(thisName))
         {
             PlayerPrefs.SetInt(thisName, value);
-            if (value > GetAchi(thisName).fixedNum)
+            if (value >= GetAchi(thisName).fixedNum)
             {
                 gamelogic.uiManager.hintImage.SetActive(true);
                 GetAchi(thisName).isSuccess = true;

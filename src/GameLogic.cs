@@ -487,10 +487,11 @@ public class GameLogic : MonoBehaviour
         yield return new WaitUntil(()=>(giftManager.isSlow == 0 || State == GameStates.End || State == GameStates.Start));
         peopleThrow.speed = 1f;
         peopleCatch.speed = 1f;
-        audioManager.GetPlayingAudioSource().pitch = 1f;
         // This divides out only the 0.8 applied earlier, so any SpeedUp calls made while slowed
         // are kept.
         speedWhole/=0.8f;
+        soapManager.SetVelocity(speedWhole);
+        audioManager.GetPlayingAudioSource().pitch = 1f;
     }
 
     void SetAutoSoap(){

@@ -19,10 +19,12 @@ public class GoldManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The object hides itself when the 0.5 s spin ends. The next call reuses it and moves it
-    /// again.
+    /// The object hides itself when the 0.5 s spin ends. The next call stops the running tweens,
+    /// so the earlier end does not hide it, then reuses it and moves it again.
     /// </summary>
     public void GoldAppear(Transform peopleCatch,int goldThis){
+        transform.DOKill();
+        goldBounce.DOKill();
         gameObject.SetActive(true);
         goldAdd.text = "+" + goldThis.ToString();
         transform.position = peopleCatch.position + Vector3.up*0.2f;

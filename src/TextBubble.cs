@@ -17,6 +17,8 @@ public class TextBubble : MonoBehaviour
         int tmp = Random.Range(0, 3);
         if (tmp == 0)
         {
+            // An earlier bubble's pending close would hide this one early.
+            StopAllCoroutines();
             int bubble = Random.Range(0, 12);
             GetComponent<SpriteRenderer>().sprite = BubbleSprites[bubble];
             gameObject.SetActive(true);
@@ -35,6 +37,7 @@ public class TextBubble : MonoBehaviour
     /// </summary>
     public void FailBubble(Transform peopleCatch,int i)
     {
+        StopAllCoroutines();
         GetComponent<SpriteRenderer>().sprite = BubbleFailSprites[i];
         gameObject.SetActive(true);
         float posX = Random.Range(-0.3f, 0.1f);

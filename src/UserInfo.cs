@@ -21,6 +21,7 @@ public class UserInfo : MonoBehaviour {
         }
         set {
             totalGold = value;
+            PlayerPrefs.SetInt("gold", totalGold);
         }
     }
 

@@ -145,7 +145,7 @@ public class RuleTests
     }
 
     [Fact]
-    public void CountsSucceedOnTheTargetAndRecordsOnlyAboveIt()
+    public void CountsAndBestValuesSucceedOnTheTarget()
     {
         Play.NewPrefs();
         Play.Launch();
@@ -162,8 +162,6 @@ public class RuleTests
         Play.Cmd("click Canvas/menu/achievementsTab");
         Assert.False(Play.Get<Button>("Canvas/menu/achievements/list/collectpersons/claim").interactable);
         Assert.True(Play.Get<Button>("Canvas/menu/achievements/list/oncepasscount/claim").interactable);
-        Assert.False(Play.Get<AchiPanelClass>("Canvas/menu/achievements/list/oncepasscount").isSuccess);
-        achi.UpdateAchi("oncepasscount", 21);
         Assert.True(Play.Get<AchiPanelClass>("Canvas/menu/achievements/list/oncepasscount").isSuccess);
     }
 
@@ -211,6 +209,8 @@ public class RuleTests
         }
         Host.Wait(0.1f);
         Assert.Equal(0, gifts.isSlow);
+        // The music looped once while slowed: 0.8 + 0.08, then the 0.8 divided out.
+        Assert.Equal(1.1f, GameObject.Find("soaps/up").GetComponent<Animator>().speed, 3);
         Assert.Equal(1f, GameLogic.Instance.GetPeopleThrow.speed);
         Assert.Equal(1f, GameLogic.Instance.audioManager.BathRoomAudioSource.pitch);
     }

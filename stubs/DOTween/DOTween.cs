@@ -1,5 +1,6 @@
 // Small working replacement of the DOTween tween library, with only the members the game calls:
-// tweens of Transforms and of any Vector3, eases, relative ends, loops, callbacks and sequences.
+// tweens of Transforms and of any Vector3, eases, relative ends, loops, callbacks, sequences and
+// killing a Transform's tweens.
 // They advance on the engine's frames from a hidden MonoBehaviour, as the library does.
 using System;
 using System.Collections.Generic;
@@ -50,6 +51,7 @@ namespace DG.Tweening
         internal bool started;
         internal bool complete;
         internal TweenCallback onComplete;
+        internal Transform target;
         float elapsed;
 
         /// <summary>
@@ -283,12 +285,12 @@ namespace DG.Tweening
     {
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
         {
-            return DOTween.To(() => target.position, x => target.position = x, endValue, duration);
+            return On(target, DOTween.To(() => target.position, x => target.position = x, endValue, duration));
         }
 
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration)
         {
-            return DOTween.To(() => target.localPosition, x => target.localPosition = x, endValue, duration);
+            return On(target, DOTween.To(() => target.localPosition, x => target.localPosition = x, endValue, duration));
         }
 
         public static Tweener DOMoveX(this Transform target, float endValue, float duration)
@@ -306,19 +308,33 @@ namespace DG.Tweening
         /// </summary>
         public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {
-            Tweener t = DOTween.To(() => target.rotation.eulerAngles, x => target.rotation = Quaternion.Euler(x), endValue, duration);
+            Tweener t = On(target, DOTween.To(() => target.rotation.eulerAngles, x => target.rotation = Quaternion.Euler(x), endValue, duration));
             t.shortestRotation = mode == RotateMode.Fast;
             return t;
         }
 
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
         {
-            return DOTween.To(() => target.localScale, x => target.localScale = x, endValue, duration);
+            return On(target, DOTween.To(() => target.localScale, x => target.localScale = x, endValue, duration));
         }
 
         public static Tweener DOScaleY(this Transform target, float endValue, float duration)
         {
             return Only(target.DOScale(new Vector3(0f, endValue, 0f), duration), AxisConstraint.Y);
+        }
+
+        /// <summary>
+        /// Stops the running tweens of this Transform where they are; their OnComplete is not called.
+        /// </summary>
+        public static int DOKill(this Transform target)
+        {
+            return DOTween.tweens.RemoveAll(t => t.target == target);
+        }
+
+        static Tweener On(Transform target, Tweener t)
+        {
+            t.target = target;
+            return t;
         }
 
         static Tweener Only(Tweener t, AxisConstraint axis)

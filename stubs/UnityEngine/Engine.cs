@@ -113,6 +113,11 @@ namespace UnityEngine
             return new Coroutine();
         }
 
+        internal static void StopCoroutines(MonoBehaviour owner)
+        {
+            routines.RemoveAll(routine => routine.Key == owner);
+        }
+
         static bool Resume(IEnumerator routine)
         {
             try

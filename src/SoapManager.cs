@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class SoapManager : MonoBehaviour
@@ -54,11 +53,9 @@ public class SoapManager : MonoBehaviour
 	public int GetSoapID(int round)
 	{
 		// The limit is rerolled each call (5 to 10), so early rounds only give bars 0 or 2.
-		int num = UnityEngine.Random.Range(5, 11);
-		if (round < num)
+		if (round < Random.Range(5, 11))
 		{
-			int num2 = UnityEngine.Random.Range(0, 2);
-			if (num2 == 0)
+			if (Random.Range(0, 2) == 0)
 			{
 				return 0;
 			}
@@ -67,20 +64,17 @@ public class SoapManager : MonoBehaviour
 		// This background never yields a bomb (id 3).
 		if (gamelogic.userInfo.GetCurrentBg == "background1")
 		{
-			int num3 = UnityEngine.Random.Range(0, 3);
-			return num3;
+			return Random.Range(0, 3);
 		}
 		// Bomb chance starts at 2% and grows 5 points per miss, so it is certain after 20 misses
 		// (2 + 5×20 = 102); picking a bomb resets it.
-		int num4 = UnityEngine.Random.Range(0, 100);
-		if (num4 < bombProb)
+		if (Random.Range(0, 100) < bombProb)
 		{
 			bombProb = 2;
 			return 3;
 		}
 		bombProb += 5;
-		int num5 = UnityEngine.Random.Range(0, 3);
-		return num5;
+		return Random.Range(0, 3);
 	}
 
 	public SoapClass GetSoap(int i)
@@ -103,15 +97,13 @@ public class SoapManager : MonoBehaviour
 
 	public void SetVelocity(float soapSpeed)
 	{
-		SoapClass[] array = soapClasses;
-		foreach (SoapClass soapClass in array)
+		foreach (SoapClass soapClass in soapClasses)
 		{
 			soapClass.getAnimator.speed = speedBasic * soapSpeed;
 		}
-		SoapClass[] array2 = giftSoap;
-		foreach (SoapClass soapClass2 in array2)
+		foreach (SoapClass soapClass in giftSoap)
 		{
-			soapClass2.getAnimator.speed = speedBasic * soapSpeed;
+			soapClass.getAnimator.speed = speedBasic * soapSpeed;
 		}
 		// Pitch rises at half the speed gain: speed 1.4 gives pitch 1.2.
 		gamelogic.audioManager.GetPlayingAudioSource().pitch = 1f + (soapSpeed - 1f) / 2f;
@@ -120,17 +112,15 @@ public class SoapManager : MonoBehaviour
 	public void VelocityUp(ref float soapSpeed, int isSlow)
 	{
 		// A positive isSlow gives the smaller step.
-		acceleration = ((isSlow <= 0) ? 0.1f : 0.08f);
+		acceleration = isSlow <= 0 ? 0.1f : 0.08f;
 		soapSpeed += acceleration;
-		SoapClass[] array = soapClasses;
-		foreach (SoapClass soapClass in array)
+		foreach (SoapClass soapClass in soapClasses)
 		{
 			soapClass.getAnimator.speed = speedBasic * soapSpeed;
 		}
-		SoapClass[] array2 = giftSoap;
-		foreach (SoapClass soapClass2 in array2)
+		foreach (SoapClass soapClass in giftSoap)
 		{
-			soapClass2.getAnimator.speed = speedBasic * soapSpeed;
+			soapClass.getAnimator.speed = speedBasic * soapSpeed;
 		}
 		gamelogic.audioManager.GetPlayingAudioSource().pitch = 1f + (soapSpeed - 1f) / 2f;
 	}

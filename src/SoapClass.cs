@@ -34,59 +34,54 @@ public class SoapClass : MonoBehaviour
 	{
 		// Bars named "down" open the on-time window at 0.6 of the clip, others at 0.7; it closes
 		// at 1.0, one full play.
-		timeStart = ((base.gameObject.name == "down") ? 0.6f : 0.7f);
+		timeStart = gameObject.name == "down" ? 0.6f : 0.7f;
 		timeEnd = 1f;
 	}
 
 	public bool SoapIsValid()
 	{
-		float num = anim.GetCurrentAnimatorStateInfo(0).normalizedTime;
 		// Input counts from 0.1 before the window (0.5 or 0.6); full scale means the bar is shown,
 		// since SoapClose sets it to zero.
-		return base.transform.localScale == Vector3.one && num >= timeStart - 0.1f && anim.GetCurrentAnimatorStateInfo(0).IsTag("valid");
+		return transform.localScale == Vector3.one && anim.GetCurrentAnimatorStateInfo(0).normalizedTime >= timeStart - 0.1f && anim.GetCurrentAnimatorStateInfo(0).IsTag("valid");
 	}
 
 	public bool SoapIsFast()
 	{
-		float num = anim.GetCurrentAnimatorStateInfo(0).normalizedTime;
-		return num < timeStart;
+		return anim.GetCurrentAnimatorStateInfo(0).normalizedTime < timeStart;
 	}
 
 	public bool SoapIsRight()
 	{
-		float num = anim.GetCurrentAnimatorStateInfo(0).normalizedTime;
-		return num >= timeStart && num < timeEnd;
+		float normalizedTime = anim.GetCurrentAnimatorStateInfo(0).normalizedTime;
+		return normalizedTime >= timeStart && normalizedTime < timeEnd;
 	}
 
 	public bool SoapIsSlow()
 	{
-		float num = anim.GetCurrentAnimatorStateInfo(0).normalizedTime;
 		// From 0.95 this overlaps SoapIsRight, so both are true until 1.0.
-		return num >= timeEnd - 0.05f;
+		return anim.GetCurrentAnimatorStateInfo(0).normalizedTime >= timeEnd - 0.05f;
 	}
 
 	public bool SoapIsAuto()
 	{
-		float num = anim.GetCurrentAnimatorStateInfo(0).normalizedTime;
-		return num >= timeEnd - 0.15f;
+		return anim.GetCurrentAnimatorStateInfo(0).normalizedTime >= timeEnd - 0.15f;
 	}
 
 	public bool SoapTutorial()
 	{
-		float num = anim.GetCurrentAnimatorStateInfo(0).normalizedTime;
-		return base.transform.localScale == Vector3.one && num >= timeEnd - 0.1f && anim.GetCurrentAnimatorStateInfo(0).IsTag("valid");
+		return transform.localScale == Vector3.one && anim.GetCurrentAnimatorStateInfo(0).normalizedTime >= timeEnd - 0.1f && anim.GetCurrentAnimatorStateInfo(0).IsTag("valid");
 	}
 
 	public virtual void SoapInit()
 	{
-		base.transform.localScale = Vector3.one;
-		anim.Play(base.gameObject.name);
-		base.transform.position = new Vector3(0f, 0f, 0f);
+		transform.localScale = Vector3.one;
+		anim.Play(gameObject.name);
+		transform.position = new Vector3(0f, 0f, 0f);
 	}
 
 	public virtual void SoapClose()
 	{
 		GetComponent<SpriteRenderer>().color = Color.white;
-		base.transform.localScale = Vector3.zero;
+		transform.localScale = Vector3.zero;
 	}
 }

@@ -81,10 +81,9 @@ public class TutorialManager : MonoBehaviour
 
 	public void TutorialHintClose()
 	{
-		GameObject[] array = tutorialHint;
-		foreach (GameObject gameObject in array)
+		foreach (GameObject hint in tutorialHint)
 		{
-			gameObject.SetActive(false);
+			hint.SetActive(false);
 		}
 		handHint.SetActive(false);
 	}

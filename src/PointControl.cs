@@ -39,7 +39,7 @@ public class PointControl : MonoBehaviour
         // The back card shows the previous digit and turns away; with points 0 the index is -1,
         // because C# % keeps the sign.
         rotateDigits[digit].sprite = NumberSprites[(points - 1) % 10];
-        rotateDigits[digit].transform.eulerAngles=new Vector3(0f, 0f, 0f);
+        rotateDigits[digit].transform.eulerAngles=Vector3.zero;
         pointDigits[digit].sprite = NumberSprites[points % 10];
         rotateDigits[digit].transform.DORotate(new Vector3(90f, 0f, 0f), 0.5f);
     }

@@ -76,7 +76,7 @@ public class SoapClass : MonoBehaviour
 	{
 		transform.localScale = Vector3.one;
 		anim.Play(gameObject.name);
-		transform.position = new Vector3(0f, 0f, 0f);
+		transform.position = Vector3.zero;
 	}
 
 	public virtual void SoapClose()

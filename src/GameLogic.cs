@@ -211,7 +211,7 @@ public class GameLogic : MonoBehaviour
             soapUsed.getAnimator.speed = 0f;
             tutorialManager.TutorialHintOpen(tutorialID);
             
-            if(peopleCatch.GetComponent<PersonControl>().GetPeosonState == tutorialID){
+            if(peopleCatch.GetComponent<PersonControl>().GetPersonState == tutorialID){
                 soapUsed.getAnimator.speed = 1f;
                 
                 if(isBGMove){
@@ -303,7 +303,7 @@ public class GameLogic : MonoBehaviour
           if(giftManager.isAuto>0){
                 SetAutoSoap();
                 
-            }else if(giftManager.IsGift && peopleCatch.GetComponent<PersonControl>().GetPeosonState == 4){ //gift
+            }else if(giftManager.IsGift && peopleCatch.GetComponent<PersonControl>().GetPersonState == 4){ //gift
                 if(soapUsed.SoapIsFast())
                     Fail("early");
                 else if (soapUsed.SoapIsRight()){
@@ -418,7 +418,7 @@ public class GameLogic : MonoBehaviour
                 StartCoroutine(FastFail());
             }else {
                 peopleCatch.SetInteger("catchID",-1);
-                peopleCatch.GetComponent<PersonControl>().GetPeosonState = -1;
+                peopleCatch.GetComponent<PersonControl>().GetPersonState = -1;
                 peopleCatch.Play("hurt");
                 soapUsed.SoapClose();
             }

@@ -18,7 +18,7 @@ public class PersonControl : MonoBehaviour
     private bool isControl;
     private GameLogic gamelogic;
 
-    public int GetPeosonState
+    public int GetPersonState
     {
         get { return personState; }
         set { personState = value; }

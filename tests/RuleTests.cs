@@ -24,15 +24,15 @@ public class RuleTests
         for (int i = 0; i < bands.Length; i++)
         {
             Play.Cmd("tap 540 " + bands[i]);
-            Assert.Equal(states[i], Play.Catcher.GetPeosonState);
+            Assert.Equal(states[i], Play.Catcher.GetPersonState);
         }
         Host.Wait(0.3f);
         Play.Cmd("swipe 200 1000 800 1000");
-        Assert.Equal(3, Play.Catcher.GetPeosonState);
+        Assert.Equal(3, Play.Catcher.GetPersonState);
         Play.Cmd("swipe 540 700 540 1400");
-        Assert.Equal(4, Play.Catcher.GetPeosonState);
+        Assert.Equal(4, Play.Catcher.GetPersonState);
         Play.Cmd("tap 540 1800");
-        Assert.Equal(4, Play.Catcher.GetPeosonState);
+        Assert.Equal(4, Play.Catcher.GetPersonState);
     }
 
     [Fact]
@@ -190,7 +190,7 @@ public class RuleTests
         GiftManager gifts = Gift(1);
         Play.Soap(0.7f);
         Play.Cmd("tap 540 300");
-        Assert.Equal(-1, Play.Catcher.GetPeosonState);
+        Assert.Equal(-1, Play.Catcher.GetPersonState);
         Host.Wait(1f);
         Assert.Equal(1, GameLogic.Instance.GetTotalPoint);
         Assert.Equal(4, gifts.isAuto);
